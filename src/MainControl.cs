@@ -81,7 +81,7 @@ public class MainControl : MonoBehaviour
         //Checks if the positions of both levers have been changed
         if (leftLeverY != checkLeftLever)
         {
-            leftLeverMove = Mathf.Abs(checkLeftLever + leftLeverY); //How much the left lever moved
+            leftLeverMove = Mathf.Abs(checkLeftLever - leftLeverY); //How much the left lever moved
             leftLeverY = GameObject.Find("Left Dial").transform.position.y; //Checks the current position of the left lever
         }
         else
@@ -90,7 +90,7 @@ public class MainControl : MonoBehaviour
         }
         if (rightLeverY != checkRightLever)
         {
-            rightLeverMove = Mathf.Abs(GameObject.Find("Right Dial").transform.position.y + rightLeverY); //How much the right lever moved
+            rightLeverMove = Mathf.Abs(GameObject.Find("Right Dial").transform.position.y - rightLeverY); //How much the right lever moved
             rightLeverY = GameObject.Find("Right Dial").transform.position.y; //Checks the current position of the right lever
         }
         else
