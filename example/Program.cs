@@ -10,7 +10,7 @@ using UnityStandardAssets.Characters.ThirdPerson;
 
 public static class Level
 {
-    static readonly Vector3 ButtonSize = new Vector3(100, 100, 0); //Every 2D box, in screen pixels
+    static readonly Vector3 BoxSize = new Vector3(100, 100, 0); //Every 2D box, in screen pixels
 
     // Builds the level with the names that src/ looks up. Objects made first run first in a step,
     // so the hands, dials and signals move before MainControl reads them.
@@ -71,7 +71,7 @@ public static class Level
         joystick.handClosed = Art("Hand Closed");
         joystick.handPoke = Art("Hand Poke");
         hand.AddComponent<Image>().sprite = joystick.handOpen;
-        hand.AddComponent<Collider2D>().size = ButtonSize;
+        hand.AddComponent<Collider2D>().size = BoxSize;
         return hand;
     }
 
@@ -80,7 +80,7 @@ public static class Level
         Lever lever = Make(name, new Vector3(x, 400, 0)).AddComponent<Lever>();
         lever.JoystickID = hand;
         lever.ButtonID = button;
-        lever.gameObject.AddComponent<Collider2D>().size = ButtonSize;
+        lever.gameObject.AddComponent<Collider2D>().size = BoxSize;
     }
 
     // A button the hands press: an Image, a box and a sound
@@ -88,7 +88,7 @@ public static class Level
     {
         GameObject button = Make(name, new Vector3(x, 400, 0));
         button.AddComponent<Image>().sprite = Art(sprite);
-        button.AddComponent<Collider2D>().size = ButtonSize;
+        button.AddComponent<Collider2D>().size = BoxSize;
         button.AddComponent<AudioSource>();
         return button;
     }

@@ -21,7 +21,7 @@ public class JobTests
         foreach (string line in lines) Level.Run(line);
     }
 
-    // Grabs both dials and pumps them against each other until the character is past the goal line
+    // Grabs both dials and pumps them against each other until the character is in the goal
     public static void Drive() => Run("L1 R1", "L1 R1 LeftJoystickVertical=1 RightJoystickVertical=-1",
         "L1 R1 LeftJoystickVertical=-1 RightJoystickVertical=1", "L1 R1 LeftJoystickVertical=1 RightJoystickVertical=-1");
 
