@@ -131,16 +131,17 @@ public static class Level
 
     public static string Report()
     {
-        MainControl main = GameObject.Find("Main Camera").GetComponent<MainControl>();
-        GameObject player = GameObject.Find("ThirdPersonController");
-        ThirdPersonCharacter character = player.GetComponent<ThirdPersonCharacter>();
+        MainControl main = Of<MainControl>("Main Camera");
+        ThirdPersonCharacter character = Of<ThirdPersonCharacter>("ThirdPersonController");
         string hands = string.Join(" | ", new[] { "Hand Left", "Hand Right" }.Select(name => name + " " + At(name) + " " + SpriteOf(name)));
         string signals = string.Join(" | ", new[] { "Left Signal", "Right Signal" }.Select(name =>
-            name + " " + SpriteOf(name) + " sound " + Sound(name) + " animOn " + GameObject.Find(name + " Light").GetComponent<Animator>().GetBool("animOn")));
-        int honked = new[] { "Cone 1", "Cone 2" }.Count(name => GameObject.Find(name).GetComponent<AudioSource>().isPlaying);
+            name + " " + SpriteOf(name) + " sound " + Sound(name) + " animOn " + Of<Animator>(name + " Light").GetBool("animOn")));
+        int honked = new[] { "Cone 1", "Cone 2" }.Count(name => Of<AudioSource>(name).isPlaying);
         return Invariant($"time {main.timerText.text} | moveAmount {main.moveAmount:0.##} turnAmount {main.turnAmount:0.#} | player {At("ThirdPersonController")} heading {character.heading:0.#} multiplier {character.m_MoveSpeedMultiplier} | camera {At("Main Camera")}\n")
             + Invariant($"{hands} | dials {GameObject.Find("Left Dial").transform.position.y} {GameObject.Find("Right Dial").transform.position.y} | {signals} | Reverse {SpriteOf("Reverse Button")} sound {Sound("Reverse Button")} | cones honked {honked}");
     }
+
+    public static T Of<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     static string Invariant(FormattableString text) => text.ToString(CultureInfo.InvariantCulture);
 
@@ -150,9 +151,9 @@ public static class Level
         return Invariant($"({p.x:0.##}, {p.y:0.##}, {p.z:0.##})");
     }
 
-    static string SpriteOf(string name) => GameObject.Find(name).GetComponent<Image>().sprite.name;
+    public static string SpriteOf(string name) => Of<Image>(name).sprite.name;
 
-    static string Sound(string name) => GameObject.Find(name).GetComponent<AudioSource>().isPlaying ? "on" : "off";
+    static string Sound(string name) => Of<AudioSource>(name).isPlaying ? "on" : "off";
 }
 
 public static class Program

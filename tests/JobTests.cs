@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
+using static Level;
 
 // The stand-in's statics are shared, so no two tests run at once
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,9 +12,7 @@ public class JobTests
 {
     public JobTests() => Level.Build();
 
-    public static T Of<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static Vector3 At(string name) => GameObject.Find(name).transform.position;
-    public static string SpriteOf(string name) => Of<Image>(name).sprite.name;
 
     public static void Run(params string[] lines)
     {

@@ -3,6 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
 using static JobTests;
+using static Level;
 
 // The rules that the jobs rest on, grouped by script
 public class RuleTests
