@@ -69,8 +69,8 @@ public class MainControl : MonoBehaviour
         startTime += Time.deltaTime;
         mcTime = startTime;
         string minutes = ((int)startTime / 60).ToString(); //Minutes timer
-        // For example, 125.7 s shows as "2:5", because seconds are not zero-padded.
-        string seconds = Mathf.Floor(startTime % 60).ToString("f0"); //Second timer
+        // For example, 125.7 s shows as "2:05", the seconds padded to two digits.
+        string seconds = Mathf.Floor(startTime % 60).ToString("00"); //Second timer
         
         timerText.text = minutes + ":" + seconds; //Changes text on screen
 

@@ -14,6 +14,9 @@ public class Reverse : MonoBehaviour
     private GameObject handSelected;
     private ThirdPersonCharacter characterScript; //Refrence to character script
     private bool buttonPressed; //Checks if the button been pressed once already
+    private bool rightDown, leftDown; //If R2 or L2 was pressed for this physics step
+    private bool rightWaiting, leftWaiting; //Presses in frames that ran no physics step
+    private bool stepped; //If a physics step ran in this frame
 
     // Start is caled before the first frame update
     void Start()
@@ -25,20 +28,35 @@ public class Reverse : MonoBehaviour
     void FixedUpdate()
     {
         //Everything is on on Trigger Stay due to trigger enter would only read the code on the first frame of collider with hand collider
+        //A press counts on the first physics step of its frame, or on the next step if its frame ran none
+        rightDown = rightWaiting || (Input.GetButtonDown("R2") && !stepped);
+        leftDown = leftWaiting || (Input.GetButtonDown("L2") && !stepped);
+        rightWaiting = leftWaiting = false;
+        stepped = true;
+    }
+
+    void Update()
+    {
+        if (!stepped) //Keeps the press for the next physics step
+        {
+            rightWaiting |= Input.GetButtonDown("R2");
+            leftWaiting |= Input.GetButtonDown("L2");
+        }
+        stepped = false;
     }
 
     //Checks for collider with hand
     void OnTriggerStay2D(Collider2D other)
     {
         // OnTriggerStay2D fires every physics step while overlapping, so the hand is looked up by
-        // name each step.
+        // name each step. The presses come from FixedUpdate, so each counts on one step only.
         if (other.name == "Hand Right")
         {
             handSelected = GameObject.Find(other.name);
             joystickScript = handSelected.GetComponent<Joystick>(); //Sets refrence to Joystick script once
 
             // The right hand uses R2 here, the same button as the right turn signal.
-            if (Input.GetButtonDown("R2")) //If hand is on  the button and the button is pressed
+            if (rightDown) //If hand is on  the button and the button is pressed
             {
                 joystickScript.buttonPress(); //Hand sprite is poking
 
@@ -75,7 +93,7 @@ public class Reverse : MonoBehaviour
             joystickScript = handSelected.GetComponent<Joystick>(); //Sets refrence to Joystick script once
 
             // The left hand uses L2, matching the left turn signal.
-            if (Input.GetButtonDown("L2")) //If hand is on  the button and the button is pressed
+            if (leftDown) //If hand is on  the button and the button is pressed
             {
                 joystickScript.buttonPress(); //Hand sprite is poking
 

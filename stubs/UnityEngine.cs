@@ -50,7 +50,7 @@ namespace UnityEngine
         public static int width = 1920, height = 1080;
     }
 
-    // The host sets the axes and the buttons held; a button is down on the first step it is held
+    // The host sets the axes and the buttons held; a button is down in the first frame it is held
     public static class Input
     {
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -169,8 +169,9 @@ namespace UnityEngine
             SceneManagement.SceneManager.lastLoaded = -1;
         }
 
-        // One physics step of 0.02 s: Start the first time, FixedUpdate, the physics messages, Update and LateUpdate
-        public static void Step()
+        // One frame: Start the first time, physics steps of 0.02 s (one unless the host asks for a slow
+        // or a fast frame), each FixedUpdate and the physics messages, then Update and LateUpdate
+        public static void Step(int physicsSteps = 1)
         {
             Input.NextStep();
             var behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
@@ -180,10 +181,13 @@ namespace UnityEngine
                 Call(b, "Start");
             }
             Time.deltaTime = 0.02f;
-            Time.time += Time.deltaTime;
-            behaviours.ForEach(b => Call(b, "FixedUpdate"));
-            Touch<Collider2D>(true);
-            Touch<Collider>(false);
+            for (int i = 0; i < physicsSteps; i++)
+            {
+                Time.time += Time.deltaTime;
+                behaviours.ForEach(b => Call(b, "FixedUpdate"));
+                Touch<Collider2D>(true);
+                Touch<Collider>(false);
+            }
             behaviours.ForEach(b => Call(b, "Update"));
             behaviours.ForEach(b => Call(b, "LateUpdate"));
         }

@@ -89,13 +89,24 @@ public class JobTests
         Assert.Equal(1f, Of<ThirdPersonCharacter>("ThirdPersonController").m_MoveSpeedMultiplier);
         Assert.Equal("Reverse Up", SpriteOf("Reverse Button"));
         Assert.False(Of<AudioSource>("Reverse Button").isPlaying);
+
+        // A press counts once in a frame of two physics steps, and still counts after a frame of none
+        Run("RightJoystickHorizontal=-1");
+        Input.held.Add("R2");
+        Engine.Step(2);
+        Assert.Equal(-1f, Of<ThirdPersonCharacter>("ThirdPersonController").m_MoveSpeedMultiplier);
+        Run("RightJoystickHorizontal=-1");
+        Input.held.Add("R2");
+        Engine.Step(0);
+        Run("RightJoystickHorizontal=-1");
+        Assert.Equal(1f, Of<ThirdPersonCharacter>("ThirdPersonController").m_MoveSpeedMultiplier);
     }
 
     [Fact]
-    public void TheTimerShowsMinutesAndUnpaddedSeconds()
+    public void TheTimerShowsMinutesAndSeconds()
     {
         Run("6285"); //125.7 s
-        Assert.Equal("2:5", Of<MainControl>("Main Camera").timerText.text);
+        Assert.Equal("2:05", Of<MainControl>("Main Camera").timerText.text);
     }
 
     [Fact]
