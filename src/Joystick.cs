@@ -48,22 +48,22 @@ public class Joystick : MonoBehaviour
         {
             if (leftJoystick) //Moving left joystick
             {
-                Vector3 _T = Vector3.zero;
-                _T.x = Input.GetAxis("LeftJoystickHorizontal") * leftX; //Joystick and mouse input
+                Vector3 handOffset = Vector3.zero;
+                handOffset.x = Input.GetAxis("LeftJoystickHorizontal") * leftX; //Joystick and mouse input
                 // The vertical input is inverted before scaling, unlike the horizontal one.
-                _T.y = Input.GetAxis("LeftJoystickVertical") * -leftY;
+                handOffset.y = Input.GetAxis("LeftJoystickVertical") * -leftY;
 
                 // Position is set from startPos every step, not accumulated, so the hand returns
                 // to its start when the stick centres.
-                thisTransform.position = startPos + _T; //Allows hands to move
+                thisTransform.position = startPos + handOffset; //Allows hands to move
             }
             else //Moving right joystick
             {
-                Vector3 _T = Vector3.zero;
-                _T.x = Input.GetAxis("RightJoystickHorizontal") * rightX; //Joystick and mouse input
-                _T.y = Input.GetAxis("RightJoystickVertical") * -rightY;
+                Vector3 handOffset = Vector3.zero;
+                handOffset.x = Input.GetAxis("RightJoystickHorizontal") * rightX; //Joystick and mouse input
+                handOffset.y = Input.GetAxis("RightJoystickVertical") * -rightY;
 
-                thisTransform.position = startPos + _T; //Allows hands to move
+                thisTransform.position = startPos + handOffset; //Allows hands to move
             }
         }
     }

@@ -70,11 +70,11 @@ public class Lever : MonoBehaviour
 
 
             //Sets and locks the hand over the lever
-            Vector3 _T = startPos;
+            Vector3 leverPosition = startPos;
             // The lever keeps its starting x and z and copies only the hand's y, so it slides
             // along one vertical track.
-            _T.y = currentHand.transform.position.y;
-            thisTransform.position = _T;
+            leverPosition.y = currentHand.transform.position.y;
+            thisTransform.position = leverPosition;
         }
     }
 
