@@ -116,7 +116,7 @@ public class MainControl : MonoBehaviour
             {
                 // The shake is centred on the last follow position. LateUpdate stops tracking
                 // while shaking, so the camera holds still apart from the jitter.
-                csTransform.localPosition = inputDirection + Random.insideUnitSphere * csPower;
+                csTransform.localPosition = followPosition + Random.insideUnitSphere * csPower;
                 // With csDuration 1 and csSlowDown 1 the shake lasts about one second.
                 csDuration -= Time.deltaTime * csSlowDown;
             }
@@ -143,11 +143,11 @@ public class MainControl : MonoBehaviour
         if (!csShouldShake)
         {
             //Sets the camera View to a fixed X position but dynamic Y and Z position
-            inputDirection.z = target.position.z - 14f; //Offset of -14 behind the character
-            inputDirection.y = target.position.y + 10.9f; //Offset of +10.9 above the character
-            transform.position = inputDirection;
+            followPosition.z = target.position.z - 14f; //Offset of -14 behind the character
+            followPosition.y = target.position.y + 10.9f; //Offset of +10.9 above the character
+            transform.position = followPosition;
         }
     }
 
-    private Vector3 inputDirection = Vector3.zero;
+    private Vector3 followPosition = Vector3.zero;
 }
