@@ -31,7 +31,7 @@ public class MainControl : MonoBehaviour
     private ThirdPersonUserControl myControls; //Refrence to the character script
 
     private float currentY; //Center position of the levers
-    private float startTime; //Elapsed time counter
+    private float elapsedTime; //Elapsed time counter
     private bool csShouldShake; //If camera should be shaking when cone was touched
 
     private Vector3 csStartPosition; //Camera starting/original position
@@ -53,24 +53,24 @@ public class MainControl : MonoBehaviour
 
         // This value is overwritten with 0 below. The timer is built by summing deltaTime, not by
         // subtracting a start time.
-        startTime = Time.time;
+        elapsedTime = Time.time;
 
         //Camera shake setup
         csTransform = Camera.main.transform;
         csStartPosition = csTransform.localPosition;
         intialDuration = csDuration;
 
-        startTime = 0; //Resets time to 0 seconds
+        elapsedTime = 0; //Resets time to 0 seconds
     }
 
     void FixedUpdate()
     {
         //Constant timer for the level
-        startTime += Time.deltaTime;
-        mcTime = startTime;
-        string minutes = ((int)startTime / 60).ToString(); //Minutes timer
+        elapsedTime += Time.deltaTime;
+        mcTime = elapsedTime;
+        string minutes = ((int)elapsedTime / 60).ToString(); //Minutes timer
         // For example, 125.7 s shows as "2:05", the seconds padded to two digits.
-        string seconds = Mathf.Floor(startTime % 60).ToString("00"); //Second timer
+        string seconds = Mathf.Floor(elapsedTime % 60).ToString("00"); //Second timer
         
         timerText.text = minutes + ":" + seconds; //Changes text on screen
 
@@ -133,7 +133,7 @@ public class MainControl : MonoBehaviour
     public void coneBump()
     {
         // A bump during an active shake adds the penalty but does not restart the shake.
-        startTime += 10f;
+        elapsedTime += 10f;
         csShouldShake = true;
     }
 
